@@ -12,7 +12,7 @@ namespace CmdLinesCounter
     {
         static void Main(string[] args)
         {
-            string resultFile = Directory.GetCurrentDirectory() +"\\LinesCount.txt";
+            string resultFile = Path.Combine(Directory.GetCurrentDirectory(), "LinesCount.txt");
             // More than two arguments match no case, so nothing is counted and no usage text is
             // shown.
             switch (args.Length)
