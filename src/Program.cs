@@ -28,15 +28,12 @@ namespace CmdLinesCounter
                     // Only [Project Folder] was provided, assuming result file name
                     Console.WriteLine("");
                     Console.WriteLine("Only 1 parameter identified, assuming [Project Folder]. Using default result file - LinesCount.txt ");
-                    string targetFolder = args[0];
-                    CountLines(targetFolder, resultFile);
+                    CountLines(args[0], resultFile);
                     break;
                 case 2:
                     // [Project Folder] and [Result File Path]
                     Console.WriteLine("");
-                    string targetFolder2 = args[0];
-                    string resultFile2 = args[1];
-                    CountLines(targetFolder2, resultFile2);
+                    CountLines(args[0], args[1]);
                     break;
             }
         }
